@@ -79,15 +79,14 @@ public class BallController : MonoBehaviour
         Vector2 MouseDragPosition = Camera.main.ScreenToWorldPoint(Input.mousePosition);
         float tempX = MouseStartPosition.x - MouseDragPosition.x;
         float tempY = MouseStartPosition.y - MouseDragPosition.y;
-        // This clamped value is never used; the arrow angle below is computed from the raw
-        // difference, so the arrow can still point downward.
+        // A drag upward is clamped so the arrow never turns below the horizontal.
         if (tempY <= 0)
         {
             tempY = 0.01f;
         }
         // Atan2 takes x before y, so the angle is measured from straight up, and negating it turns
         // the arrow clockwise toward the flick direction.
-        float MouseAngle = 180 / 3.14159265359f * Mathf.Atan2(MouseStartPosition.x - MouseDragPosition.x, MouseStartPosition.y - MouseDragPosition.y);
+        float MouseAngle = 180 / 3.14159265359f * Mathf.Atan2(tempX, tempY);
         arrow.transform.rotation = Quaternion.Euler(0, 0, -MouseAngle);
     }
 
@@ -142,6 +141,7 @@ public class BallController : MonoBehaviour
         if (collision.gameObject.tag == "Finish")
         {
             Select = false;
+            GooglePlayServer.AddScoreToLeaderboard((int)((Time.time - StartTime) * 1000), Buttons.PlayedLevel);
             // Destroying the ball also stops its Update, so the timer and input end here.
             Destroy(gameObject);
             NextButton.SetActive(true);

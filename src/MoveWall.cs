@@ -12,9 +12,9 @@ public class MoveWall : MonoBehaviour
     void Update()
     {
         transform.position = Vector3.MoveTowards(transform.position, Target, Time.deltaTime * speed);
-        // Both axes must differ from WallX/WallY to count as the far end. The first end reached is
-        // saved in X,Y so the wall can ping-pong between it and (WallX, WallY).
-        if (transform.position == Target && Target.x != WallX && Target.y != WallY)
+        // Any target other than (WallX, WallY) is the far end. The first end reached is saved in X,Y
+        // so the wall can ping-pong between it and (WallX, WallY).
+        if (transform.position == Target && (Target.x != WallX || Target.y != WallY))
         {
             X = Target.x;
             Y = Target.y;

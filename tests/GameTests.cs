@@ -116,4 +116,23 @@ public class GameTests
         other.SendMessage("OnMouseUpAsButton");
         Assert.Equal(output, this.output.ToString());
     }
+
+    [Fact]
+    public void FinishedRunIsListedUnderItsLevelsBoard()
+    {
+        Assert.Contains("Leaderboard Level1: 2000", Run("click Play", "drag 0 0 0 -1", "wait 2", "hit Finish", "click Menu", "click Leaderboard"));
+    }
+
+    [Fact]
+    public void DragUpwardTurnsTheArrowNoFurtherThanTheHorizontal()
+    {
+        Assert.Contains("Arrow: inactive, position (0.00, 0.00, 0.00), rotation (0.00, 0.00, 89.43)", Run("click Play", "drag 0 0 1 3", "show Arrow"));
+    }
+
+    [Fact]
+    public void MovingWallGoesBackAndForthAlongOneAxis()
+    {
+        string output = Run("click Play", "wait 2", "show MoveWall", "wait 2", "show MoveWall", "wait 1", "show MoveWall");
+        Assert.Matches("(?s)position \\(2.00, 1.00, 0.00\\).*position \\(-2.00, 1.00, 0.00\\).*position \\(0.00, 1.00, 0.00\\)", output);
+    }
 }
