@@ -95,9 +95,14 @@ public static class Program
     static void Frame()
     {
         Time.frameCount++;
+        SendToScene("Update");
+    }
+
+    static void SendToScene(string message)
+    {
         foreach (GameObject o in scene.ToArray())
         {
-            o.SendMessage("Update");
+            o.SendMessage(message);
         }
     }
 
@@ -207,9 +212,6 @@ public static class Program
             controller.nextwall = new[] { new Sprite { name = "PinkWall2" }, new Sprite { name = "PinkWall3" } };
             controller.RedWall = Add("RedWall");
         }
-        foreach (GameObject o in scene.ToArray())
-        {
-            o.SendMessage("Start");
-        }
+        SendToScene("Start");
     }
 }
