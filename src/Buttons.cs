@@ -92,7 +92,7 @@ public class Buttons : MonoBehaviour
                     Debug.Log("ImageCount NextButton" + ImageCount);
                     PlayerPrefs.SetInt("LevelLock", LevelLock);
                 }
-                ImageCount = PlayerPrefs.GetInt("ImageCount", ImageCount);
+                PlayerPrefs.SetInt("ImageCount", ImageCount);
                 // The return value is discarded, so this read has no effect; LevelCout is set from
                 // "Count" two lines below.
                 PlayerPrefs.GetInt("Count", LevelCout);

@@ -91,10 +91,10 @@ public class GameTests
     public void NextUnlocksOnlyFromTheFurthestLevelRestartReloadsAndMenuReturns()
     {
         string output = Run(new[] { "click Play" }.Concat(FinishLevelAndGoOn)
-            .Concat(new[] { "click Restart", "click Menu", "click Left", "click Play" }).Concat(FinishLevelAndGoOn)
+            .Concat(new[] { "click Restart", "click Menu", "click Left", "click Play" }).Concat(FinishLevelAndGoOn).Concat(FinishLevelAndGoOn)
             .Concat(new[] { "click Menu", "show LevelImage" }).ToArray());
-        Assert.Matches("(?s)LoadLevel Level2.*LoadLevel Level2.*LoadLevel Menu.*LoadLevel Level1.*LoadLevel Level2.*LoadLevel Menu.*sprite Level2", output);
-        Assert.Equal(1, Buttons.LevelLock);
+        Assert.Matches("(?s)LoadLevel Level2.*LoadLevel Level2.*LoadLevel Menu.*LoadLevel Level1.*LoadLevel Level2.*LoadLevel Level3.*LoadLevel Menu.*sprite Level3", output);
+        Assert.Equal(2, Buttons.LevelLock);
     }
 
     [Fact]
