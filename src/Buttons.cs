@@ -87,7 +87,6 @@ public class Buttons : MonoBehaviour
                 {
                     LevelLock++;
                     Debug.Log("Playedlvl = " + PlayedLevel);
-                    PlayerPrefs.SetInt("ImageCount", ImageCount);
                     Debug.Log("LevelLock"+LevelLock);
                     Debug.Log("ImageCount NextButton" + ImageCount);
                     PlayerPrefs.SetInt("LevelLock", LevelLock);
