@@ -1,7 +1,6 @@
 using System.Linq;
 using System.Text.RegularExpressions;
 using UnityEngine;
-using static UnityEngine.SpriteRenderer;
 
 public class Buttons : MonoBehaviour
 {

@@ -1,5 +1,4 @@
 using UnityEngine;
-using static UnityEngine.SpriteRenderer;
 
 public class GooglePlayServer : MonoBehaviour
 {
