@@ -86,7 +86,7 @@ public class BallController : MonoBehaviour
         }
         // Atan2 takes x before y, so the angle is measured from straight up, and negating it turns
         // the arrow clockwise toward the flick direction.
-        float MouseAngle = 180 / 3.14159265359f * Mathf.Atan2(tempX, tempY);
+        float MouseAngle = Mathf.Rad2Deg * Mathf.Atan2(tempX, tempY);
         arrow.transform.rotation = Quaternion.Euler(0, 0, -MouseAngle);
     }
 

@@ -188,6 +188,8 @@ namespace UnityEngine
 
     public static class Mathf
     {
+        public const float Rad2Deg = 180f / (float)Math.PI;
+
         public static float Atan2(float y, float x) => (float)Math.Atan2(y, x);
     }
 
