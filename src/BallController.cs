@@ -192,13 +192,13 @@ public class BallController : MonoBehaviour
                 GameOverMusic.GetComponent<AudioSource>().Play();
                 // The restart button takes over the Next button's position and scale in both
                 // branches; only the game-over sound depends on the toggle.
-                RestartButton.transform.position = new Vector3 (NextButton.transform.position.x, NextButton.transform.position.y, NextButton.transform.position.z);
-                RestartButton.transform.localScale = new Vector3(NextButton.transform.localScale.x, NextButton.transform.localScale.y, NextButton.transform.localScale.z);
+                RestartButton.transform.position = NextButton.transform.position;
+                RestartButton.transform.localScale = NextButton.transform.localScale;
             }
             else
             {
-                RestartButton.transform.position = new Vector3(NextButton.transform.position.x, NextButton.transform.position.y, NextButton.transform.position.z);
-                RestartButton.transform.localScale = new Vector3(NextButton.transform.localScale.x, NextButton.transform.localScale.y, NextButton.transform.localScale.z);
+                RestartButton.transform.position = NextButton.transform.position;
+                RestartButton.transform.localScale = NextButton.transform.localScale;
             }
             Destroy(gameObject);
         }
