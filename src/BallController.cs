@@ -97,8 +97,7 @@ public class BallController : MonoBehaviour
         // The ball flies opposite to the drag, from the release point back toward the press point.
         ballVelocityX = MouseStartPosition.x - MouseEndPosition.x;
         ballVelocityY = MouseStartPosition.y - MouseEndPosition.y;
-        Vector2 tempVector2 = new Vector2(ballVelocityX, ballVelocityY).normalized;
-        ball.velocity = tempVector2 * constatantSpeed;
+        ball.velocity = new Vector2(ballVelocityX, ballVelocityY).normalized * constatantSpeed;
         // A release at the press point gives a zero vector, so input stays enabled and the timer
         // does not start until a real flick.
         if (ball.velocity == Vector2.zero)
