@@ -23,11 +23,11 @@ public class BallController : MonoBehaviour
     public Sprite[] nextwall = new Sprite[2];
     public GameObject RedWall;
     public GameObject NextwallRemove;
-    private int ReclamCount;
+    private int LossCount;
     int PinkCount;
     public Text TimerText;
     private float StartTime;
-    bool Select;
+    bool TimerRunning;
 
 
     // Start is called before the first frame update
@@ -36,20 +36,20 @@ public class BallController : MonoBehaviour
         if (PlayerPrefs.HasKey("BestRecord" + Buttons.PlayedLevel))
         {
         }
-        ReclamCount = PlayerPrefs.GetInt("ReclamCount", ReclamCount);
+        LossCount = PlayerPrefs.GetInt("ReclamCount", LossCount);
     }
 
     // Update is called once per frame
 
     void Update()
     {
-        if (Select == true)
+        if (TimerRunning == true)
         {
-            float NextRecord = Time.time - StartTime;
-            string minutes = ((int)NextRecord / 60).ToString();
+            float ElapsedTime = Time.time - StartTime;
+            string minutes = ((int)ElapsedTime / 60).ToString();
             // The seconds wrap at 60 while minutes count whole minutes, so 75.5 seconds shows as
             // "1:15.50".
-            string seconds = (NextRecord % 60).ToString("f2");
+            string seconds = (ElapsedTime % 60).ToString("f2");
             TimerText.text = minutes + ":" + seconds;
         }
         if (Input.GetMouseButtonDown(0) && canInteract == true)
@@ -77,16 +77,16 @@ public class BallController : MonoBehaviour
         didDrag = true;
         arrow.SetActive(true);
         Vector2 MouseDragPosition = Camera.main.ScreenToWorldPoint(Input.mousePosition);
-        float tempX = MouseStartPosition.x - MouseDragPosition.x;
-        float tempY = MouseStartPosition.y - MouseDragPosition.y;
+        float aimX = MouseStartPosition.x - MouseDragPosition.x;
+        float aimY = MouseStartPosition.y - MouseDragPosition.y;
         // A drag upward is clamped so the arrow never turns below the horizontal.
-        if (tempY <= 0)
+        if (aimY <= 0)
         {
-            tempY = 0.01f;
+            aimY = 0.01f;
         }
         // Atan2 takes x before y, so the angle is measured from straight up, and negating it turns
         // the arrow clockwise toward the flick direction.
-        float MouseAngle = Mathf.Rad2Deg * Mathf.Atan2(tempX, tempY);
+        float MouseAngle = Mathf.Rad2Deg * Mathf.Atan2(aimX, aimY);
         arrow.transform.rotation = Quaternion.Euler(0, 0, -MouseAngle);
     }
 
@@ -109,7 +109,7 @@ public class BallController : MonoBehaviour
         canInteract = false;
         // The run timer starts at launch, not at level load.
         StartTime = Time.time;
-        Select = true;
+        TimerRunning = true;
     }
     private void OnCollisionEnter2D(Collision2D collision)
     {
@@ -139,7 +139,7 @@ public class BallController : MonoBehaviour
         }
         if (collision.gameObject.tag == "Finish")
         {
-            Select = false;
+            TimerRunning = false;
             GooglePlayServer.AddScoreToLeaderboard((int)((Time.time - StartTime) * 1000), Buttons.PlayedLevel);
             // Destroying the ball also stops its Update, so the timer and input end here.
             Destroy(gameObject);
@@ -163,28 +163,28 @@ public class BallController : MonoBehaviour
         }
         if (collision.gameObject.tag == "Lost")
         {
-            Select = false;
-            ReclamCount = PlayerPrefs.GetInt("ReclamCount", ReclamCount);
+            TimerRunning = false;
+            LossCount = PlayerPrefs.GetInt("ReclamCount", LossCount);
             // The counter persists across runs: ads show when it reaches 6 and 12, and the value
             // after 12 resets it to 0, a cycle of 14 losses.
-            if (ReclamCount <= 12)
+            if (LossCount <= 12)
             {
-                Debug.Log("ReclamCount" + ReclamCount);
-                if (ReclamCount == 6)
+                Debug.Log("ReclamCount" + LossCount);
+                if (LossCount == 6)
                 {
                     VisitADHelper.ShowAD();
                 }
-                if (ReclamCount == 12)
+                if (LossCount == 12)
                 {
                     VisitADHelper.ShowADVideoRewarded();
                 }
-                ReclamCount++;
-                PlayerPrefs.SetInt("ReclamCount", ReclamCount);
+                LossCount++;
+                PlayerPrefs.SetInt("ReclamCount", LossCount);
             }
             else
             {
-                ReclamCount = 0;
-                PlayerPrefs.SetInt("ReclamCount", ReclamCount);
+                LossCount = 0;
+                PlayerPrefs.SetInt("ReclamCount", LossCount);
             }
             if (VoliumeImage.GetComponent<SpriteRenderer>().sprite == Layer_Orange)
             {
