@@ -65,7 +65,7 @@ public class Buttons : MonoBehaviour
                 LoadName = LevelImage.GetComponent<SpriteRenderer>().sprite.name;
                 LevelName = LoadName;
                 PlayerPrefs.SetString("LevelName", LevelName);
-                SortNumber();
+                StoreLevelNumber();
                 Application.LoadLevel(LevelName);
                 break;
             case "Restart":
@@ -149,10 +149,10 @@ public class Buttons : MonoBehaviour
         }
 
     }
-    private void SortNumber()
+    private void StoreLevelNumber()
     {
-        string[] SortNumbers = { LoadName };
-            foreach (string name in SortNumbers)
+        string[] LevelNames = { LoadName };
+            foreach (string name in LevelNames)
             {
                 // Only the last run of digits in the sprite name is kept, so "Level12" yields 12
                 // and becomes the stored "Count".
